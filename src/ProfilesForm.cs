@@ -370,8 +370,8 @@ namespace DorneVia
           this.label = value;
         }
 
-        var nodes = fullPath.Split( '\\' );
-        this.account = nodes[ nodes.Length-3 ].Split( '/' )[ 2 ];
+        var nodes = fullPath.Split( '\\', '/' );
+        this.account = nodes[ nodes.Length-3 ];
 
         var loaded = System.IO.File.ReadAllBytes( this.fullPath );
         byte kInfoStart = 33;
@@ -531,8 +531,7 @@ namespace DorneVia
       }
       this.profiles[ this.selectedProfile ].hasInput = true;
       var fullPath = this.profiles[ this.profileInClipboard ].fullPath;
-      System.IO.File.Copy( fullPath.Replace( ".ca", ".inp" ), fullPath.Replace( System.IO.Path.GetFileNameWithoutExtension( fullPath ), 
-        System.IO.Path.GetFileNameWithoutExtension( this.profiles[ this.selectedProfile ].fullPath ) ).Replace( ".ca", ".inp" ) );
+      System.IO.File.Copy( fullPath.Replace( ".ca", ".inp" ), this.profiles[ this.selectedProfile ].fullPath.Replace( ".ca", ".inp" ), true );
       
       this.RegenerateListBox();
     }
@@ -550,6 +549,7 @@ namespace DorneVia
         return;
       }
       var fullPath = this.profiles[ this.selectedProfile ].fullPath.Replace( ".ca", ".inp" );
+      System.IO.Directory.CreateDirectory( "KeymapPresets" );
       System.IO.File.Copy( fullPath, "KeymapPresets/" + this.IF_NewPresetName.Text + ".inp" );
       System.Windows.Forms.MessageBox.Show( "Preset \"" + this.IF_NewPresetName.Text + "\" saved!" );
       this.RegeneratePresetListBox();
