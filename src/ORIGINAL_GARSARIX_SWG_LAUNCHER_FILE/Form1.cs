@@ -101,12 +101,12 @@ namespace DorneVia
         {
             CB_Username.Items.Clear();
 
-            IniFile iniFile = new IniFile("client/user.cfg");
+            IniFile iniFile = new IniFile("Client/user.cfg");
 
             string lastProfile = "";
             string[] profilesList = null;
 
-            if(Directory.Exists("client/profiles") == false)
+            if(Directory.Exists("Client/profiles") == false)
             {
                 CB_Username.Text = lastProfile;
                 return;
@@ -115,7 +115,7 @@ namespace DorneVia
             if (isInstalled)
             {
                 lastProfile = iniFile.Read("loginClientID", "ClientGame");
-                profilesList = Directory.GetDirectories("client/profiles", "*", SearchOption.TopDirectoryOnly);
+                profilesList = Directory.GetDirectories("Client/profiles", "*", SearchOption.TopDirectoryOnly);
             }
 
             if (profilesList != null)
@@ -328,7 +328,7 @@ namespace DorneVia
 
         private void GenerateLoginConfigFile()
         {
-            IniFile iniFile = new IniFile("client/swgemu_login.cfg");
+            IniFile iniFile = new IniFile("Client/swgemu_login.cfg");
 
             XmlNode man = manifest.FirstChild;
             foreach (XmlNode node in man.ChildNodes)
@@ -345,9 +345,9 @@ namespace DorneVia
 
         private void GenerateLiveConfigFile()
         {
-            File.Delete("client/swgemu_live.cfg");
+            File.Delete("Client/swgemu_live.cfg");
 
-            IniFile iniFile = new IniFile("client/swgemu_live.cfg");
+            IniFile iniFile = new IniFile("Client/swgemu_live.cfg");
             IniFile options = new IniFile("config.ini");
 
             XmlNode man = manifest.FirstChild;
@@ -387,13 +387,13 @@ namespace DorneVia
 
         private void GenerateSmallConfigFiles()
         {
-            IniFile iniFile = new IniFile("client/user.cfg");
+            IniFile iniFile = new IniFile("Client/user.cfg");
             iniFile.Write("SetFramesPerSecond", "90", "ClientLimits");
             iniFile.Write("skipSplash", "true", "ClientGame");
             iniFile.Write("skipIntro", "true", "ClientGame");
             iniFile.Write("allowMultipleInstances", "true", "SwgClient");
 
-            iniFile = new IniFile("client/options.cfg");
+            iniFile = new IniFile("Client/options.cfg");
 
             iniFile.Write("soundProvider", "\"Headphones\"", "ClientAudio");
             iniFile.Write("preloadWorldSnapshot", "0", "ClientGame");
@@ -842,7 +842,7 @@ namespace DorneVia
         
         public void SetUsername()
         {
-            IniFile iniFile = new IniFile("client/user.cfg");
+            IniFile iniFile = new IniFile("Client/user.cfg");
             iniFile.Write("loginClientID", CB_Username.Text, "ClientGame");
         }
 

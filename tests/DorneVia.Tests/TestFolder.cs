@@ -21,7 +21,7 @@ namespace DorneVia.Tests
             Environment.CurrentDirectory = Folder;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Environment.CurrentDirectory = previous;
             Directory.Delete(Folder, true);
