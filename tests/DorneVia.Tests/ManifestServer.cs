@@ -34,11 +34,11 @@ namespace DorneVia.Tests
                 served[path] = Encoding.ASCII.GetBytes(content);
         }
 
-        // Serves the file and lists it in the manifest's <Files>, with the MD5 of checksumOf
-        public void AddFile(string path, string content, bool update, string checksumOf = null)
+        // Serves the file and lists it in the manifest's <Files>, with its MD5
+        public void AddFile(string path, string content, bool update)
         {
             Serve(path, content);
-            string checksum = string.Concat(MD5.Create().ComputeHash(Encoding.ASCII.GetBytes(checksumOf ?? content)).Select(b => b.ToString("x2")));
+            string checksum = string.Concat(MD5.Create().ComputeHash(Encoding.ASCII.GetBytes(content)).Select(b => b.ToString("x2")));
             entries.Add("<File path=\"" + path + "\" url=\"" + Url + path + "\" checksum=\"" + checksum + "\" update=\"" + (update ? "true" : "false") + "\"/>");
         }
 

@@ -13,7 +13,7 @@ namespace DorneVia.Tests
     public abstract class TestFolder : IDisposable
     {
         private readonly string previous = Environment.CurrentDirectory;
-        protected readonly string Folder = Path.Combine(Path.GetTempPath(), "dornevia-" + Guid.NewGuid().ToString("N"));
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "dornevia-" + Guid.NewGuid().ToString("N"));
 
         protected TestFolder()
         {
