@@ -36,6 +36,8 @@ namespace DorneVia
         public bool isInstalled = false;
 
         public bool isDownloading = false;
+        //Error of the last file download, null when it succeeded
+        private Exception downloadError;
 
         public string discordURL;
         public string websiteURL;
@@ -219,8 +221,10 @@ namespace DorneVia
             }));
             if (!RetrieveManifest())
             {
+                isDownloading = false;
                 this.Invoke(new Action(() =>
                 {
+                    UpdatePlayButton();
                     Text_Status.Text = "Could not retrieve manifest.";
                 }));
                 return;
@@ -247,6 +251,7 @@ namespace DorneVia
 
             int totalFiles = 0;
             int downloadedFiles = 0;
+            int failedFiles = 0;
 
             XmlNode manRoot = manifest.FirstChild;
 
@@ -277,12 +282,18 @@ namespace DorneVia
                                     wc.DownloadFileAsync(new Uri(fileNode.Attributes["url"].Value), "Client/" + fileNode.Attributes["path"].Value, syncObject);
                                     //This will block the thread until download completes
                                     System.Threading.Monitor.Wait(syncObject);
+                                    if (downloadError != null)
+                                    {
+                                        File.Delete("Client/" + fileNode.Attributes["path"].Value);
+                                        throw downloadError;
+                                    }
                                 }
                             }
                         }
                         catch (Exception ex)
                         {
                             MessageBox.Show("Error trying to download file \"" + fileNode.Attributes["path"].Value + ",\" Error was: " + ex.Message);
+                            failedFiles++;
                         }
 
                         downloadedFiles++;
@@ -306,7 +317,7 @@ namespace DorneVia
 
             this.Invoke(new Action(() =>
             {
-                Text_Status.Text = "Installation complete! Ready to play.";
+                Text_Status.Text = failedFiles > 0 ? "Installation incomplete: " + failedFiles + " of " + totalFiles + " files could not be downloaded." : "Installation complete! Ready to play.";
             }));
 
             this.Invoke(new Action(() =>
@@ -345,6 +356,8 @@ namespace DorneVia
 
         private void GenerateLiveConfigFile()
         {
+            if (manifest == null || manifest.FirstChild == null)
+                return;
             File.Delete("Client/swgemu_live.cfg");
 
             IniFile iniFile = new IniFile("Client/swgemu_live.cfg");
@@ -433,8 +446,10 @@ namespace DorneVia
 
             if (!RetrieveManifest())
             {
+                isDownloading = false;
                 this.Invoke(new Action(() =>
                 {
+                    UpdatePlayButton();
                     Text_Status.Text = "Could not retrieve manifest.";
                 }));
 
@@ -464,7 +479,7 @@ namespace DorneVia
                             if(fileNode.Attributes["update"].Value == "true" | fullScan)
                             { 
                                 MD5 md5 = MD5.Create();
-                                FileStream fstream = new FileStream(filePath, FileMode.Open);
+                                FileStream fstream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                                 string checkSum = BitConverter.ToString(md5.ComputeHash(fstream)).Replace("-", "").ToLower();
                                 if(checkSum != fileNode.Attributes["checksum"].Value)
                                     filesToUpdate.Add(fileNode);
@@ -482,6 +497,7 @@ namespace DorneVia
                     Text_Status.Text = fullScan ? "Redownloading " + filesToUpdate.Count + " broken files..." : "Downloading " + filesToUpdate.Count + " updated files...";
                 }));
                 int downloadedFiles = 0;
+                int failedFiles = 0;
                 foreach(XmlNode fileNode in filesToUpdate)
                 {
                     this.Invoke(new Action(() =>
@@ -502,12 +518,18 @@ namespace DorneVia
                                 wc.DownloadFileAsync(new Uri(fileNode.Attributes["url"].Value), "Client/" + fileNode.Attributes["path"].Value, syncObject);
                                 //This will block the thread until download completes
                                 System.Threading.Monitor.Wait(syncObject);
+                                if (downloadError != null)
+                                {
+                                    File.Delete("Client/" + fileNode.Attributes["path"].Value);
+                                    throw downloadError;
+                                }
                             }
                         }
                     }
                     catch (Exception ex)
                     {
                         MessageBox.Show("An exception has occurred while downloading file " + fileNode.Attributes["path"].Value + ": " + ex.Message);
+                        failedFiles++;
                     }
                     downloadedFiles++;
 
@@ -524,7 +546,7 @@ namespace DorneVia
                 this.Invoke(new Action(() =>
                 {
                     UpdatePlayButton();
-                    Text_Status.Text = fullScan ? "Scan complete. Client repaired and updated. Ready to play." : "Update complete! Ready to play.";
+                    Text_Status.Text = failedFiles > 0 ? (fullScan ? "Scan" : "Update") + " incomplete: " + failedFiles + " of " + filesToUpdate.Count + " files could not be downloaded." : fullScan ? "Scan complete. Client repaired and updated. Ready to play." : "Update complete! Ready to play.";
                 }));
 
                 PlayReadySound();
@@ -666,6 +688,7 @@ namespace DorneVia
         {
             lock (e.UserState)
             {
+                downloadError = e.Error;
                 //releases blocked thread
                 System.Threading.Monitor.Pulse(e.UserState);
             }
@@ -802,7 +825,8 @@ namespace DorneVia
         {
             // Modifies SWGEmu.exe hex to whatever is in the fps config
             IniFile iniFile = new IniFile("config.ini");
-            Single targetFramerate = Single.Parse(iniFile.Read("maxFPS", "SWGMods"));
+            if (!Single.TryParse(iniFile.Read("maxFPS", "SWGMods"), out Single targetFramerate))
+                return;
             try
             {
                 byte[] bytes = new byte[7];

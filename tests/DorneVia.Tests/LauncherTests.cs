@@ -137,6 +137,48 @@ namespace DorneVia.Tests
         }
 
         [Fact]
+        public void AFailedDownloadIsReportedAndRetriedByTheNextCheck()
+        {
+            server.AddFile("SWGEmu.exe", "client", true);
+            server.Serve("manifest.xml", "<ManifestFile><ServerInfo><Server ip=\"127.0.0.2\" port=\"44463\"/></ServerInfo><Files>"
+                + "<File path=\"SWGEmu.exe\" url=\"" + server.Url + "SWGEmu.exe\" checksum=\"x\" update=\"false\"/>"
+                + "<File path=\"gone.tre\" url=\"" + server.Url + "gone.tre\" checksum=\"x\" update=\"false\"/></Files></ManifestFile>");
+
+            using (Form1 form = new Form1())
+            {
+                form.Show();
+                Assert.Single(AnswerBoxes(DialogResult.OK, () => RunAndWait(() => new Task(form.InstallGame).Start())));
+                Assert.Equal("Installation incomplete: 1 of 2 files could not be downloaded.", Status(form));
+                Assert.False(File.Exists("Client/gone.tre"));
+
+                Assert.Single(AnswerBoxes(DialogResult.OK, () => RunAndWait(Find<Button>(form, "Button_Update").PerformClick)));
+                Assert.Equal("Update incomplete: 1 of 1 files could not be downloaded.", Status(form));
+            }
+        }
+
+        [Fact]
+        public void WithoutAManifestTheButtonsStayUsable()
+        {
+            new IniFile("config.ini").Write("manifestAddress", "");
+            using (Form1 form = new Form1())
+            {
+                form.Show();
+                RunAndWait(() => new Task(form.InstallGame).Start());
+                Assert.Equal("Could not retrieve manifest.", Status(form));
+                Assert.True(Find<Button>(form, "Button_Play").Enabled);
+            }
+
+            WriteClientFile("SWGEmu.exe", "client");
+            using (Form1 form = new Form1())
+            {
+                RunAndWait(form.Show);
+                Assert.Equal("Could not retrieve manifest.", Status(form));
+                Assert.True(Find<Button>(form, "Button_Update").Enabled);
+                Assert.Throws<Win32Exception>(() => Find<Button>(form, "Button_Play").PerformClick());
+            }
+        }
+
+        [Fact]
         public void ManifestIsRefusedWithoutAnAddressOrWithAnotherRoot()
         {
             server.Serve("manifest.xml", "<Other><Files/></Other>");
@@ -203,7 +245,7 @@ namespace DorneVia.Tests
         }
 
         [Fact]
-        public void SetFPSLeavesAnExeWithoutTheMarkerAlone()
+        public void SetFPSLeavesTheExeAloneWithoutTheMarkerOrWithoutAnFPS()
         {
             byte[] exe = new byte[0x1200];
             BitConverter.GetBytes(30f).CopyTo(exe, 0x1156);
@@ -211,6 +253,16 @@ namespace DorneVia.Tests
             File.WriteAllBytes("Client/SWGEmu.exe", exe);
             using (Form1 form = new Form1())
                 form.SetFPS();
+            Assert.Equal(exe, File.ReadAllBytes("Client/SWGEmu.exe"));
+
+            new byte[] { 0xC7, 0x45, 0x94 }.CopyTo(exe, 0x1153);
+            File.WriteAllBytes("Client/SWGEmu.exe", exe);
+            File.Delete("config.ini");
+            using (Form1 form = new Form1())
+            {
+                form.CreateConfigFile();
+                form.SetFPS();
+            }
             Assert.Equal(exe, File.ReadAllBytes("Client/SWGEmu.exe"));
         }
     }
