@@ -348,7 +348,7 @@ namespace DorneVia
 
         #endregion
 
-        public int selectedProfile = 0;
+        public int selectedProfile = -1;
         public int selectedPreset = 0;
         public List<Profile> profiles;
         public int profileInClipboard = -1;
@@ -498,6 +498,8 @@ namespace DorneVia
 
     private void LB_Profiles_SelectedIndexChanged(object sender, EventArgs e)
     {
+      if ( this.LB_Profiles.SelectedIndex == -1 )
+        return;
       this.selectedProfile = this.LB_Profiles.SelectedIndex;
       this.Text_SelectedProfile.Text = "Selected Profile: " + this.profiles[ this.selectedProfile ].GetSelectionName();
       this.Text_ProfileDescription.Text = this.profiles[ this.selectedProfile ].description;
@@ -506,6 +508,8 @@ namespace DorneVia
 
     private void OnProfileNameValidated(object sender, EventArgs e)
     {
+      if ( this.selectedProfile == -1 )
+        return;
       this.profiles[ this.selectedProfile ].label = this.IF_ProfileName.Text;
       this.RegenerateListBox();
       this.profiles[ this.selectedProfile ].SaveLabel();
@@ -513,6 +517,8 @@ namespace DorneVia
 
     private void Button_Copy_Click(object sender, EventArgs e)
     {
+      if ( !this.IsProfileSelected() )
+        return;
       if ( !this.profiles[ this.selectedProfile ].hasInput )
       {
         System.Windows.Forms.MessageBox.Show( "This profile doesn't have any custom keybindings associated with it!", "No Custom Keybindings!" );
@@ -531,13 +537,16 @@ namespace DorneVia
       }
       this.profiles[ this.selectedProfile ].hasInput = true;
       var fullPath = this.profiles[ this.profileInClipboard ].fullPath;
-      System.IO.File.Copy( fullPath.Replace( ".ca", ".inp" ), this.profiles[ this.selectedProfile ].fullPath.Replace( ".ca", ".inp" ), true );
+      if ( this.profileInClipboard != this.selectedProfile )
+        System.IO.File.Copy( fullPath.Replace( ".ca", ".inp" ), this.profiles[ this.selectedProfile ].fullPath.Replace( ".ca", ".inp" ), true );
       
       this.RegenerateListBox();
     }
 
     private void Button_SavePreset_Click(object sender, EventArgs e)
     {
+      if ( !this.IsProfileSelected() )
+        return;
       if ( !this.profiles[ this.selectedProfile ].hasInput )
       {
         System.Windows.Forms.MessageBox.Show( "This profile doesn't have any custom keybindings associated with it!", "No Custom Keybindings!" );
@@ -550,7 +559,7 @@ namespace DorneVia
       }
       var fullPath = this.profiles[ this.selectedProfile ].fullPath.Replace( ".ca", ".inp" );
       System.IO.Directory.CreateDirectory( "KeymapPresets" );
-      System.IO.File.Copy( fullPath, "KeymapPresets/" + this.IF_NewPresetName.Text + ".inp" );
+      System.IO.File.Copy( fullPath, "KeymapPresets/" + this.IF_NewPresetName.Text + ".inp", true );
       System.Windows.Forms.MessageBox.Show( "Preset \"" + this.IF_NewPresetName.Text + "\" saved!" );
       this.RegeneratePresetListBox();
     }
@@ -568,6 +577,8 @@ namespace DorneVia
         System.Windows.Forms.MessageBox.Show( "You don't have a preset selected!", "No Preset Selected!" );
         return;
       }
+      if ( !this.IsProfileSelected() )
+        return;
       System.IO.File.Copy( "KeymapPresets/" + selectedPreset + ".inp", this.profiles[ this.selectedProfile ].fullPath.Replace( ".ca", ".inp" ), true );
       System.Windows.Forms.MessageBox.Show( "Keybinding preset \"" + selectedPreset + "\" loaded into " + this.profiles[ this.selectedProfile ].GetSelectionName() + "!", "Preset loaded!" );
       this.profiles[ this.selectedProfile ].hasInput = true;
@@ -597,6 +608,14 @@ namespace DorneVia
       {
         return;
       }
+    }
+
+    private bool IsProfileSelected()
+    {
+      if ( this.selectedProfile != -1 )
+        return true;
+      System.Windows.Forms.MessageBox.Show( "You don't have a profile selected!", "No Profile Selected!" );
+      return false;
     }
 
     private void RegeneratePresetListBox()

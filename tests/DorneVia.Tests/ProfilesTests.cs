@@ -83,6 +83,31 @@ namespace DorneVia.Tests
                 Assert.Contains("acc2: 222 (Female Human) *", list.Items.Cast<string>());
                 Click(form, "Button_Paste");
                 Assert.Equal("keymap of 111", File.ReadAllText("Client/profiles/acc2/Galaxy/222.inp"));
+
+                list.SelectedItem = "acc1: 111 (Male Bothan) *";
+                Click(form, "Button_Paste");
+                Assert.Equal("keymap of 111", File.ReadAllText("Client/profiles/acc1/Galaxy/111.inp"));
+            }
+        }
+
+        [Fact]
+        public void WithoutASelectedProfileNothingIsCopiedOrRenamed()
+        {
+            using (ProfilesForm form = Open())
+            {
+                Find<TextBox>(form, "IF_ProfileName").Text = "Main";
+                form.ValidateChildren();
+                Assert.Equal(new[] { "No Profile Selected!" }, AnswerBoxes(DialogResult.OK, () => Click(form, "Button_Copy")));
+                Assert.Equal("Current Copied Profile: None", Find<Label>(form, "Text_CurrentCopied").Text);
+            }
+            Assert.False(new IniFile("config.ini").KeyExists("111", "Profiles"));
+
+            Directory.Delete("Client/profiles/acc1", true);
+            Directory.Delete("Client/profiles/acc2", true);
+            using (ProfilesForm form = Open())
+            {
+                Find<TextBox>(form, "IF_NewPresetName").Text = "Pvp";
+                Assert.Equal(new[] { "No Profile Selected!" }, AnswerBoxes(DialogResult.OK, () => Click(form, "Button_SavePreset")));
             }
         }
 
@@ -101,11 +126,14 @@ namespace DorneVia.Tests
                 AnswerBoxes(DialogResult.OK, () => Click(form, "Button_SavePreset"));
                 Assert.Equal("keymap of 111", File.ReadAllText("KeymapPresets/Pvp.inp"));
                 Assert.Equal(new[] { "Pvp" }, presets.Items.Cast<string>());
+                File.WriteAllText("Client/profiles/acc1/Galaxy/111.inp", "new keymap of 111");
+                AnswerBoxes(DialogResult.OK, () => Click(form, "Button_SavePreset"));
+                Assert.Equal("new keymap of 111", File.ReadAllText("KeymapPresets/Pvp.inp"));
 
                 list.SelectedItem = "acc2: 222 (Female Human) ";
                 presets.SelectedIndex = 0;
                 Assert.Equal(new[] { "Preset loaded!" }, AnswerBoxes(DialogResult.OK, () => Click(form, "Button_LoadPreset")));
-                Assert.Equal("keymap of 111", File.ReadAllText("Client/profiles/acc2/Galaxy/222.inp"));
+                Assert.Equal("new keymap of 111", File.ReadAllText("Client/profiles/acc2/Galaxy/222.inp"));
 
                 presets.SelectedIndex = 0;
                 Assert.Equal(new[] { "Confirm Delete Preset" }, AnswerBoxes(DialogResult.Yes, () => Click(form, "Button_DeletePreset")));
