@@ -139,7 +139,7 @@ namespace DorneVia.Tests
         [Fact]
         public void AFailedDownloadIsReportedAndRetriedByTheNextCheck()
         {
-            server.AddFile("SWGEmu.exe", "client", true);
+            server.Serve("SWGEmu.exe", "client");
             server.Serve("manifest.xml", "<ManifestFile><ServerInfo><Server ip=\"127.0.0.2\" port=\"44463\"/></ServerInfo><Files>"
                 + "<File path=\"SWGEmu.exe\" url=\"" + server.Url + "SWGEmu.exe\" checksum=\"x\" update=\"false\"/>"
                 + "<File path=\"gone.tre\" url=\"" + server.Url + "gone.tre\" checksum=\"x\" update=\"false\"/></Files></ManifestFile>");
