@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
@@ -41,8 +42,13 @@ namespace DorneVia.Tests
             Task outer = new Task(action);
             outer.RunSynchronously(tracker);
             DateTime end = DateTime.Now.AddSeconds(30);
-            while (tracker.Started.Any(task => !task.IsCompleted) && DateTime.Now < end)
+            int seen;
+            do
+            {
                 Application.DoEvents();
+                seen = tracker.Started.Count;
+            }
+            while ((tracker.Started.Any(task => !task.IsCompleted) || tracker.Started.Count != seen) && DateTime.Now < end);
             foreach (Task task in tracker.Started.Concat(new[] { outer }))
                 task.GetAwaiter().GetResult();
         }
@@ -50,11 +56,11 @@ namespace DorneVia.Tests
         // The scheduler of the action's task, and so of the tasks the form starts in it: each on a thread of its own
         private sealed class TaskTracker : TaskScheduler
         {
-            public readonly List<Task> Started = new List<Task>();
+            public readonly ConcurrentQueue<Task> Started = new ConcurrentQueue<Task>();
 
             protected override void QueueTask(Task task)
             {
-                Started.Add(task);
+                Started.Enqueue(task);
                 new Thread(() => TryExecuteTask(task)) { IsBackground = true }.Start();
             }
 
