@@ -838,7 +838,7 @@ namespace DorneVia
                 
                 if(bytes.Length == 7 && bytes[0] == 0xC7 && bytes[1] == 0x45 && bytes[2] == 0x94)
                 {
-                    if((Single)BitConverter.ToSingle(bytes, 3) != targetFramerate)
+                    if(BitConverter.ToSingle(bytes, 3) != targetFramerate)
                     {
                         using (Stream stream = File.Open("Client/SWGEmu.exe", FileMode.Open))
                         {
