@@ -468,12 +468,12 @@ namespace DorneVia
             if ( !loadedProfiles.Contains( filename ) )
             {
               loadedProfiles.Add( filename );
-              var pForm = new ProfilesForm.Profile();
-              pForm.ID = filename;
-              pForm.hasInput = System.IO.File.Exists( System.IO.Path.GetFullPath( profileCAFiles[ i ] ).Replace( ".ca", ".inp" ) );
-              pForm.fullPath = profileCAFiles[ i ];
-              pForm.Compile();
-              this.profiles.Add( pForm );
+              var profile = new ProfilesForm.Profile();
+              profile.ID = filename;
+              profile.hasInput = System.IO.File.Exists( System.IO.Path.GetFullPath( profileCAFiles[ i ] ).Replace( ".ca", ".inp" ) );
+              profile.fullPath = profileCAFiles[ i ];
+              profile.Compile();
+              this.profiles.Add( profile );
             }
           }
         }
